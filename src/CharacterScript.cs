@@ -116,9 +116,11 @@ public class CharacterScript : MonoBehaviour {
      // The kick collider is live for one second, which is the window in which AddForce can see a
      // Foot hit during Kick.
      kickcollider.GetComponent<SphereCollider>().enabled = true;
+        currentState = Megatron2AnimationStates.Kick;
         anim.Play("Kick");
         yield return new WaitForSeconds(1);
      kickcollider.GetComponent<SphereCollider>().enabled = false;
+        currentState = Megatron2AnimationStates.Idle;
 
     }
     public void swordattack() {

@@ -139,4 +139,17 @@ public class JobTests
         Assert.Equal(Vector3.zero, Get<Rigidbody>("car").velocity);
         Assert.Equal(Vector3.zero, Get<Rigidbody>("body").velocity);
     }
+
+    [Fact]
+    public void FootKnocksTheBodyOnlyDuringAKick() {
+        scene.Trigger("body", "Foot");
+        scene.Click("kick");
+        scene.Trigger("body", "Hand");
+        Assert.Equal(Vector3.zero, Get<Rigidbody>("body").velocity);
+        scene.Trigger("body", "Foot");
+        Assert.Equal(new Vector3(0, 40, 20), Get<Rigidbody>("body").velocity);
+        Host.Run(1);
+        scene.Trigger("body", "Foot");
+        Assert.Equal(new Vector3(0, 40, 20), Get<Rigidbody>("body").velocity);
+    }
 }
