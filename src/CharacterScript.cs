@@ -154,9 +154,7 @@ public class CharacterScript : MonoBehaviour {
     void move(float h, float v) {
         Movement.Set(h, 0f, v);
         Movement = Movement * Time.deltaTime * speed;
-        // The force includes the world position, so its size and direction depend on where the
-        // body stands, not only on input.
-        rigi.AddForce(transform.position + Movement);
+        rigi.MovePosition(transform.position + Movement);
     }
     void Animating(float h, float v) {
         anim.SetFloat("Speed", v);

@@ -126,6 +126,7 @@ public class Rigidbody : Component
     /// A force acts for one 0.02 s physics step on a body of mass 1.
     /// </summary>
     public void AddForce(Vector3 force) => velocity = velocity + force * 0.02f;
+    public void MovePosition(Vector3 position) => transform.position = position;
 }
 
 public class Animator : Component

@@ -152,4 +152,17 @@ public class JobTests
         scene.Trigger("body", "Foot");
         Assert.Equal(new Vector3(0, 40, 20), Get<Rigidbody>("body").velocity);
     }
+
+    [Fact]
+    public void JoystickMovesTheRobotForwardAtItsSpeed() {
+        var robot = scene.objects["robot"].transform;
+        robot.position = new Vector3(5, 0, 5);
+        Host.Run(1);
+        Assert.Equal(new Vector3(5, 0, 5), robot.position);
+        Assert.Equal(Vector3.zero, Get<Rigidbody>("robot").velocity);
+        ETCInput.SetAxis("Vertical", 1);
+        Host.Run(1);
+        Assert.Equal(8, robot.position.z, 2);
+        Assert.Equal(1, Get<Animator>("robot").GetFloat("Speed"));
+    }
 }
