@@ -22,7 +22,7 @@ public class CharacterScript : MonoBehaviour {
     public float v;
     Rigidbody rigi;
     public float speed = 3f;
-    public float startingHealth = 100.0f;
+    public float startingHealth = 1.0f;
     public float jumpForce = 1500.0f;
 
     Vector3 moveDirection = Vector3.zero;
@@ -162,8 +162,8 @@ public class CharacterScript : MonoBehaviour {
     public void TakeDamage(float amount, Vector3 hitpoint) {
         damaged = true;
         currentHealth -= amount;
-        // Health runs 0 to 100 while the bar fills 0 to 1, so a hit of 0.1 takes 0.1 from the bar
-        // and 0.1 from health: the bar empties after 10 hits, while health needs 1000.
+        // Health runs from 1.0 down like the bar's 0 to 1 fill, so a hit of 0.1 takes the same
+        // from both and the tenth hit empties them together.
         HealthBar.fillAmount -= amount;
         if (currentHealth <= 0) {
             anim.Play("Death");

@@ -165,4 +165,25 @@ public class JobTests
         Assert.Equal(8, robot.position.z, 2);
         Assert.Equal(1, Get<Animator>("robot").GetFloat("Speed"));
     }
+
+    [Fact]
+    public void RobotDiesOnTheTenthHitAndLosesThreeSecondsLater() {
+        scene.Collide("robot", "Bullet");
+        for (var i = 0; i < 8; i++) {
+            scene.Trigger("robot", "EPunch");
+        }
+        Assert.Equal(0.1f, Get<Image>("bar").fillAmount, 4);
+        Assert.Equal("HitReaction", Get<Animator>("robot").state);
+        Assert.True(Get<AudioSource>("robot").isPlaying);
+        Assert.True(Shown("controls"));
+        scene.Trigger("robot", "EPunch");
+        Assert.Equal(0, Get<Image>("bar").fillAmount);
+        Assert.Equal("Death", Get<Animator>("robot").state);
+        Assert.False(Shown("controls"));
+        Host.Run(2.9f);
+        Assert.False(Shown("youlose"));
+        Host.Run(0.2f);
+        Assert.True(Shown("youlose"));
+        Assert.Equal(0, Time.timeScale);
+    }
 }
