@@ -105,8 +105,8 @@ public class CharacterScript : MonoBehaviour {
     
 
 	public void JumpForce() {
-        // Only sets a field; no force is applied from it here.
         moveDirection1.y = jumpForce;
+        rigi.AddForce(moveDirection1);
 
     }
     public void KickAttack() {

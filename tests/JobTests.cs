@@ -186,4 +186,10 @@ public class JobTests
         Assert.True(Shown("youlose"));
         Assert.Equal(0, Time.timeScale);
     }
+
+    [Fact]
+    public void KeyCPushesTheRobotUp() {
+        Host.Frame("c");
+        Assert.Equal(30, Get<Rigidbody>("robot").velocity.y, 3);
+    }
 }
