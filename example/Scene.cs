@@ -4,8 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The editor's part: lays out the game's objects and sets their public fields, then runs the
-/// first frame. The player's part comes in through Click, Trigger, Collide and Damage.
+/// The editor's part: lays out the objects, sets their public fields and runs the first frame.
 /// </summary>
 public class Scene
 {
@@ -82,9 +81,7 @@ public class Scene
         return objects[name] = gameObject;
     }
 
-    /// <summary>
-    /// As in Unity, a click on a disabled Button does nothing.
-    /// </summary>
+    // As in Unity, a click on a disabled Button does nothing.
     GameObject Button(GameObject gameObject, Action onClick) {
         var button = gameObject.AddComponent<Button>();
         clicks[gameObject.name] = () => { if (button.enabled) onClick(); };

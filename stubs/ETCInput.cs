@@ -6,11 +6,6 @@ public static class ETCInput
 {
     internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
-    public static float GetAxis(string axisName) {
-        return axes.TryGetValue(axisName, out var value) ? value : 0;
-    }
-
-    public static void SetAxis(string axisName, float value) {
-        axes[axisName] = value;
-    }
+    public static float GetAxis(string axisName) => axes.GetValueOrDefault(axisName);
+    public static void SetAxis(string axisName, float value) => axes[axisName] = value;
 }

@@ -1,6 +1,5 @@
-// Stand-in for the Unity engine: only the types and members that the scripts call, plus Host, the
-// handle by which the host runs the scene. There is no physics and no drawing: a force changes a
-// body's velocity and moves nothing, and triggers and collisions come from the host.
+// Stand-in for the Unity engine: the members that the scripts call, and Host, the host's handle.
+// No physics and no drawing: triggers and collisions come from the host.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -46,9 +45,6 @@ public struct Quaternion
 
 public class Object
 {
-    /// <summary>
-    /// Puts a copy of the object, with copies of its components, into the scene.
-    /// </summary>
     public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation) {
         var copy = new GameObject(original.name + "(Clone)") { tag = original.tag };
         copy.SetActive(original.activeSelf);
@@ -122,9 +118,7 @@ public class Rigidbody : Component
 {
     public Vector3 velocity;
 
-    /// <summary>
-    /// A force acts for one 0.02 s physics step on a body of mass 1.
-    /// </summary>
+    // A force acts for one 0.02 s step on a body of mass 1 and moves nothing.
     public void AddForce(Vector3 force) => velocity = velocity + force * 0.02f;
     public void MovePosition(Vector3 position) => transform.position = position;
 }
@@ -137,8 +131,8 @@ public class Animator : Component
     public void Play(string stateName) => state = stateName;
     public void SetFloat(string name, float value) => parameters[name] = value;
     public void SetBool(string name, bool value) => parameters[name] = value;
-    public float GetFloat(string name) => parameters.TryGetValue(name, out var value) ? (float)value : 0;
-    public bool GetBool(string name) => parameters.TryGetValue(name, out var value) && (bool)value;
+    public float GetFloat(string name) => parameters.GetValueOrDefault(name) as float? ?? 0;
+    public bool GetBool(string name) => parameters.GetValueOrDefault(name) as bool? ?? false;
 }
 
 public class AudioSource : Component
@@ -224,9 +218,7 @@ public static class Host
         ETCInput.axes.Clear();
     }
 
-    /// <summary>
-    /// Runs one frame with the given keys held; a key goes down in the first frame it is held.
-    /// </summary>
+    // A key goes down in the first frame that it is held.
     public static void Frame(params string[] keys) {
         Input.down = keys.Except(Input.held).ToArray();
         Input.held = keys;
@@ -259,9 +251,6 @@ public static class Host
         }
     }
 
-    /// <summary>
-    /// Calls the behaviour's method of that name, private or public, if it has one.
-    /// </summary>
     internal static object Call(MonoBehaviour behaviour, string methodName, params object[] args) {
         const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DoNotWrapExceptions;
         return behaviour.GetType().GetMethod(methodName, flags)?.Invoke(behaviour, flags, null, args, null);

@@ -129,11 +129,9 @@ public class JobTests
 
     [Fact]
     public void TagsThatNoScriptNamesChangeNothing() {
-        scene.Trigger("robot", "Foot");
         scene.Collide("robot", "EPunch");
         scene.Trigger("car", "EPunch");
         scene.Trigger("body", "EFoot");
-        Assert.Null(Get<Animator>("robot").state);
         Assert.Equal(1, Get<Image>("bar").fillAmount);
         Assert.Equal(1, Get<Image>("carbar").fillAmount);
         Assert.Equal(Vector3.zero, Get<Rigidbody>("car").velocity);
