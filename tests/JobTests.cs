@@ -13,6 +13,15 @@ public class JobTests
     T Get<T>(string name) => scene.objects[name].GetComponent<T>();
     bool Shown(string name) => scene.objects[name].activeSelf;
 
+    void AssertLosesThreeSecondsLater(string controls, string youLose) {
+        Assert.False(Shown(controls));
+        Host.Run(2.9f);
+        Assert.False(Shown(youLose));
+        Host.Run(0.2f);
+        Assert.True(Shown(youLose));
+        Assert.Equal(0, Time.timeScale);
+    }
+
     [Fact]
     public void KeyXPlaysTransform() {
         Host.Frame("x");
@@ -95,12 +104,7 @@ public class JobTests
         scene.Damage("car", 1);
         Assert.True(Get<AudioSource>("car").isPlaying);
         Assert.True(Get<ParticleSystem>("car").isPlaying);
-        Assert.False(Shown("carcontrols"));
-        Host.Run(2.9f);
-        Assert.False(Shown("caryoulose"));
-        Host.Run(0.2f);
-        Assert.True(Shown("caryoulose"));
-        Assert.Equal(0, Time.timeScale);
+        AssertLosesThreeSecondsLater("carcontrols", "caryoulose");
     }
 
     [Fact]
@@ -177,12 +181,7 @@ public class JobTests
         scene.Trigger("robot", "EPunch");
         Assert.Equal(0, Get<Image>("bar").fillAmount);
         Assert.Equal("Death", Get<Animator>("robot").state);
-        Assert.False(Shown("controls"));
-        Host.Run(2.9f);
-        Assert.False(Shown("youlose"));
-        Host.Run(0.2f);
-        Assert.True(Shown("youlose"));
-        Assert.Equal(0, Time.timeScale);
+        AssertLosesThreeSecondsLater("controls", "youlose");
     }
 
     [Fact]
