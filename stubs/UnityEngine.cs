@@ -28,11 +28,8 @@ public struct Vector3
 public struct Quaternion
 {
     public float x, y, z, w;
-    public static Quaternion identity => new Quaternion(0, 0, 0, 1);
+    public static Quaternion identity => new Quaternion { w = 1 };
 
-    public Quaternion(float x, float y, float z, float w) {
-        this.x = x; this.y = y; this.z = z; this.w = w;
-    }
     static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 
     // Rotates by this unit quaternion: p + 2w(u x p) + 2u x (u x p), u being its vector part.
@@ -65,7 +62,7 @@ public class GameObject : Object
     public bool activeSelf { get; private set; } = true;
     public Transform transform { get; }
 
-    public GameObject(string name = "GameObject") {
+    public GameObject(string name) {
         this.name = name;
         transform = AddComponent<Transform>();
         Host.scene.Add(this);
