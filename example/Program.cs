@@ -13,7 +13,7 @@ while ((line = Console.ReadLine()) != null) {
         switch (words.Length > 0 ? words[0] : "") {
             case "wait": Host.Run(float.Parse(words[1])); break;
             case "axis": ETCInput.SetAxis(words[1], float.Parse(words[2])); Host.Frame(); break;
-            case "key": Host.Frame(words[1]); break;
+            case "key": Host.Frame(words[1]); Host.Frame(); break;
             case "click": scene.Click(words[1]); break;
             case "trigger": scene.Trigger(words[1], words[2]); break;
             case "collide": scene.Collide(words[1], words[2]); break;

@@ -43,6 +43,7 @@ public class CharacterScript : MonoBehaviour {
     public GameObject en ;
    bool damaged;
     bool isDead;
+    bool jumpPressed;
     AudioSource audi;
     public float var;
     public float har;
@@ -68,6 +69,11 @@ public class CharacterScript : MonoBehaviour {
     }
     void Update () {
         har = speed;
+        // GetKeyDown is true only in the frame the key goes down, so the press is kept here for
+        // the next physics step.
+        if (Input.GetKeyDown("space")) {
+            jumpPressed = true;
+        }
     }
 
 
@@ -95,9 +101,8 @@ public class CharacterScript : MonoBehaviour {
 
             JumpForce();
         }
-        // GetKeyDown is true only in the frame the key goes down; FixedUpdate can run zero or
-        // several times per frame, so a press may be missed or counted twice.
-        if (Input.GetKeyDown("space")) {
+        if (jumpPressed) {
+            jumpPressed = false;
             anim.SetBool("Jump", true);
             rigi.AddForce(transform.up * jumpForce);
         }

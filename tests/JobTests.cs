@@ -31,6 +31,7 @@ public class JobTests
     [Fact]
     public void KeySpaceSetsJumpAndPushesTheRobotUp() {
         Host.Frame("space");
+        Host.Frame();
         Assert.True(Get<Animator>("robot").GetBool("Jump"));
         Assert.Equal(30, Get<Rigidbody>("robot").velocity.y, 3);
     }
