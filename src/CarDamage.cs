@@ -25,6 +25,7 @@ public class CarDamage : MonoBehaviour
     Animator roboAnim;
     Vector3 hitpoint;
     bool damaged;
+    bool isDead;
     ParticleSystem par;
 
     // Use this for initialization
@@ -63,9 +64,8 @@ public class CarDamage : MonoBehaviour
         damaged = true;
         currentHealth -= amount;
         HealthBar.fillAmount -= amount;
-        // This runs on every hit once health is at or below zero, so sound, particles and the
-        // delayed StopTime repeat.
-        if(currentHealth <= 0) {
+        if(currentHealth <= 0 && !isDead) {
+            isDead = true;
             audi.Play();
             par.Play();
             Controls.SetActive(false);
