@@ -6,7 +6,7 @@ using Xunit;
 // The engine stand-in's state is static, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class GameTests
 {
     readonly Scene scene = new Scene();
 
